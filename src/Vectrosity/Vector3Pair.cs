@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace Vectrosity
+{
+    /// <summary>
+    /// A value type, so assigning it copies both endpoints.
+    /// </summary>
+    public struct Vector3Pair
+    {
+        public Vector3 p1;
+        public Vector3 p2;
+
+        public Vector3Pair(Vector3 point1, Vector3 point2)
+        {
+            p1 = point1;
+            p2 = point2;
+        }
+    }
+}
