@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class InternetChecker
+{
+	public static bool check()
+	{
+		return Application.internetReachability != NetworkReachability.NotReachable;
+	}
+}

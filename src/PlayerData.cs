@@ -1,0 +1,4 @@
+public class PlayerData
+{
+	public static int currentHearts;
+}

@@ -1,0 +1,4 @@
+public class SceneManager
+{
+	public static bool debugMode;
+}
