@@ -23,8 +23,8 @@ namespace UnityEngine
 		public static readonly List<Vector2> touches = new List<Vector2>();
 		public static bool mouseButton;
 		public static Vector3 mousePosition;
-		public static int screenWidth, screenHeight, qualityLevel, linesDrawn;
-		public static NetworkReachability reachability;
+		public static int screenWidth = 1080, screenHeight = 1920, qualityLevel = 2, linesDrawn;
+		public static NetworkReachability reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		class Scheduled
 		{
@@ -32,11 +32,6 @@ namespace UnityEngine
 			public int frame;
 			public Component owner;
 			public Action run;
-		}
-
-		static Engine()
-		{
-			Clear();
 		}
 
 		public static void Log(string line)
@@ -84,7 +79,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Empties the scene and sets time, input, screen, quality and network back.</summary>
+		/// <summary>Empties the scene and sets time and input back; the device's settings stay.</summary>
 		public static void Clear()
 		{
 			foreach (GameObject go in objects)
@@ -101,11 +96,7 @@ namespace UnityEngine
 			mousePosition = Vector3.zero;
 			now = 0;
 			Time.time = 0;
-			screenWidth = 1080;
-			screenHeight = 1920;
-			qualityLevel = 2;
 			linesDrawn = 0;
-			reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		}
 
 		internal static void Schedule(Component owner, float delay, Action run)
