@@ -52,15 +52,8 @@ namespace UnityEngine
 				{
 					foreach (Component c in go.components.ToArray())
 					{
-						if (!(c is MonoBehaviour b) || !b.running)
-						{
-							continue;
-						}
-						if (method != "Start")
-						{
-							Call(b, method);
-						}
-						else if (!b.started)
+						// Start once, before the first FixedUpdate and Update.
+						if (c is MonoBehaviour b && b.running && (method == "Start") != b.started)
 						{
 							b.started = true;
 							Call(b, method);

@@ -49,11 +49,6 @@ namespace UnityEngine
 			Vector3 d = a - b;
 			return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
 		}
-
-		public override string ToString()
-		{
-			return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")";
-		}
 	}
 
 	public struct Quaternion

@@ -29,7 +29,7 @@ public class RoadTests : SceneTest
 		float first = Offset;
 		Scene.Wait(0.1f);
 		Assert.True(Offset - first > first);
-		Assert.Contains("sound move_right", Engine.events);
+		Assert.Single(Engine.events, "sound move_right");
 		Engine.keys.Clear();
 		Scene.Wait(1);
 		float wobble = Offset;
