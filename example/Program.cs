@@ -47,11 +47,7 @@ public static class Program
 				Engine.keys.Add(KeyCode.RightArrow);
 				break;
 			case "touch":
-				Vector2 at = new Vector2(Number(words[1]), Number(words[2]));
-				Engine.mouseButton = true;
-				Engine.mousePosition = new Vector3(at.x, at.y, 0);
-				Engine.touches.Clear();
-				Engine.touches.Add(at);
+				Scene.Touch(Number(words[1]), Number(words[2]));
 				break;
 			case "release":
 				Engine.keys.Clear();

@@ -110,6 +110,15 @@ public class Scene
 		}
 	}
 
+	/// <summary>A finger held at x, y: the first touch, and the mouse as the engine reports it.</summary>
+	public static void Touch(float x, float y)
+	{
+		Engine.mouseButton = true;
+		Engine.mousePosition = new Vector3(x, y, 0);
+		Engine.touches.Clear();
+		Engine.touches.Add(new Vector2(x, y));
+	}
+
 	GameObject Add(string name, Transform parent)
 	{
 		GameObject go = new GameObject(name);

@@ -60,13 +60,10 @@ public class RoadTests : SceneTest
 	[Fact]
 	public void ATouchSteersToItsHalfOfTheScreenButTheBottomLeftCornerIsAMenuTap()
 	{
-		Engine.mouseButton = true;
-		Engine.mousePosition = new Vector3(50, 50, 0);
-		Engine.touches.Add(new Vector2(50, 50));
+		Scene.Touch(50, 50);
 		Scene.Wait(0.15f);
 		Assert.Equal(0, Offset);
-		Engine.mousePosition = new Vector3(900, 1000, 0);
-		Engine.touches[0] = new Vector2(900, 1000);
+		Scene.Touch(900, 1000);
 		Scene.Wait(0.2f);
 		Assert.True(Offset > 0.1f);
 	}
