@@ -37,9 +37,9 @@ public class LocalNotificationCustom
         // The current activity is handed to the bridge as its Android context on every call.
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaClass m_Toast = new AndroidJavaClass(LIB_BRIDGE_ANDROID);
-            m_Toast.CallStatic("createNotification", activity,id,title,content);
+            using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaClass m_Toast = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
+                m_Toast.CallStatic("createNotification", activity,id,title,content);
         }
     }
 
@@ -51,9 +51,9 @@ public class LocalNotificationCustom
         }
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaClass m_Toast = new AndroidJavaClass(LIB_BRIDGE_ANDROID);
-            m_Toast.CallStatic("clearNotification", activity,id);
+            using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaClass m_Toast = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
+                m_Toast.CallStatic("clearNotification", activity,id);
         }
     }
     /// <summary>
@@ -64,9 +64,9 @@ public class LocalNotificationCustom
     {
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaClass m_Toast = new AndroidJavaClass(LIB_BRIDGE_ANDROID);
-            m_Toast.CallStatic("scheduleNotification",activity,id, title, content, intervalMinute, startHour, startMinute);
+            using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaClass m_Toast = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
+                m_Toast.CallStatic("scheduleNotification",activity,id, title, content, intervalMinute, startHour, startMinute);
         }
     }
 }

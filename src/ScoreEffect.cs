@@ -82,7 +82,7 @@ public class ScoreEffect : MonoBehaviour {
 				// Reset first so a reused object starts opaque at its original scale.
 				reset();
 				LeanTween.scale(rounds[0], Vector3.one * size, time).setEase(LeanTweenType.easeOutExpo).setDelay(0.0f);
-				LeanTween.alpha(rounds[0], 0.0f, time).setEase(LeanTweenType.easeOutExpo).setDelay(0.2f);
+				LeanTween.alpha(rounds[0], 0.0f, time).setEase(LeanTweenType.easeOutExpo).setDelay(0.04f);
 				
 				LeanTween.scale(rounds[1], Vector3.one * size, time).setEase(LeanTweenType.easeOutExpo).setDelay(0.04f);
 				LeanTween.alpha(rounds[1], 0.0f, time).setEase(LeanTweenType.easeOutExpo).setDelay(0.08f);

@@ -49,11 +49,12 @@ public class TransitionScene : MonoBehaviour
 			{
 				panel.alpha = 1;
 				transitionIn = false;
-				// Callbacks are cleared after firing so each one runs only once.
+				// Callbacks are cleared before firing so each one runs only once and one queued by them stays.
 				if(CallbackAfterTransit != null)
 				{
-					CallbackAfterTransit();
+					CallBackAfterTransitDelegate callback = CallbackAfterTransit;
 					CallbackAfterTransit=null;
+					callback();
 				}
 			}
 		}
@@ -66,8 +67,9 @@ public class TransitionScene : MonoBehaviour
 				panel.alpha=0;
 				if(CallbackAfterTransit != null)
 				{
-					CallbackAfterTransit();
+					CallBackAfterTransitDelegate callback = CallbackAfterTransit;
 					CallbackAfterTransit=null;
+					callback();
 				}
 			}
 		}

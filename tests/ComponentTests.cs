@@ -107,9 +107,12 @@ public class ComponentTests : SceneTest
 		Scene.Wait(1);
 		Assert.Equal(0, overlay.alpha);
 		Assert.Equal(2, calls);
+		scene.transition.TransitionIn(() => scene.transition.TransitionOut(() => scene.transition.TransitionIn(() => calls++, 5), 5), 5);
+		Scene.Wait(3);
+		Assert.Equal(3, calls);
 		overlay.gameObject.SetActive(false);
 		TransitionScene.instance.TransitionIn(() => calls++, 5);
-		Assert.Equal(3, calls);
+		Assert.Equal(4, calls);
 	}
 
 	[Fact]
