@@ -11,10 +11,10 @@ public class HeartEffects : MonoBehaviour {
 	{
 		heartRender.enabled = false;
 		heartEffects.SetActive(true);
-		Invoke("deative", 1.0f);
+		Invoke("deactivate", 1.0f);
 	}
 	
-	private void deative()
+	private void deactivate()
 	{
 		heartEffects.SetActive(false);
 		heartRender.enabled = true;
