@@ -38,8 +38,8 @@ public class LocalNotificationCustom
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
-            using (AndroidJavaClass m_Toast = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
-                m_Toast.CallStatic("createNotification", activity,id,title,content);
+            using (AndroidJavaClass bridge = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
+                bridge.CallStatic("createNotification", activity,id,title,content);
         }
     }
 
@@ -52,8 +52,8 @@ public class LocalNotificationCustom
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
-            using (AndroidJavaClass m_Toast = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
-                m_Toast.CallStatic("clearNotification", activity,id);
+            using (AndroidJavaClass bridge = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
+                bridge.CallStatic("clearNotification", activity,id);
         }
     }
     /// <summary>
@@ -65,8 +65,8 @@ public class LocalNotificationCustom
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
-            using (AndroidJavaClass m_Toast = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
-                m_Toast.CallStatic("scheduleNotification",activity,id, title, content, intervalMinute, startHour, startMinute);
+            using (AndroidJavaClass bridge = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
+                bridge.CallStatic("scheduleNotification",activity,id, title, content, intervalMinute, startHour, startMinute);
         }
     }
 }
