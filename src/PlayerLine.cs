@@ -12,14 +12,14 @@ public class PlayerLine : MonoBehaviour
         {
             if (c.gameObject.CompareTag("obstacle"))
             {
-                MovingObstacle temp = c.gameObject.GetComponent<MovingObstacle>();
-                if (temp.getType() == ObstacleType.Text)
+                MovingObstacle obstacle = c.gameObject.GetComponent<MovingObstacle>();
+                if (obstacle.getType() == ObstacleType.Text)
                 {
                     // The passed flag makes a level marker fire its sounds, recolour and blink
                     // only once until it is reset elsewhere.
                     if (!RoadManager.instance.passed)
                     {
-                        temp.effectText();
+                        obstacle.effectText();
                         if (RoadManager.instance.level > 1)
                         {
                             Audio.instance.PlaySound(Audio.instance.inGame_NewLevel);
